@@ -256,8 +256,6 @@ nRes=serverObject.GetType().InvokeMember("initLogin",BindingFlags.InvokeMethod |
         {
            
             object nRes = null;
-            // msg is not read back after this call, so a message the server sets through ref never
-            // reaches the caller.
             object[] args = { dtList, hashCondition, msg };
             ParameterModifier[] ptkey = new ParameterModifier[1];
             // Add one element to the parameter list and set it up
@@ -269,6 +267,7 @@ nRes=serverObject.GetType().InvokeMember("initLogin",BindingFlags.InvokeMethod |
                 nRes = serverObject.GetType().InvokeMember("GetEntryList", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, null, serverObject, args);
                 
             dtList = (DataTable)(args[0]);
+            msg = args[2].ToString();
             
             return (bool)nRes;
         }
@@ -283,7 +282,7 @@ nRes=serverObject.GetType().InvokeMember("initLogin",BindingFlags.InvokeMethod |
         {
 
             object nRes = null;
-            // Same shape as GetEntryList. msg is likewise not copied back to the caller.
+            // Same shape as GetEntryList.
             object[] args = { dtList, hashCondition, msg };
             ParameterModifier[] ptkey = new ParameterModifier[1];
             // Add one element to the parameter list and set it up
@@ -293,6 +292,7 @@ nRes=serverObject.GetType().InvokeMember("initLogin",BindingFlags.InvokeMethod |
                 nRes = serverObject.GetType().InvokeMember("GetEntryListOneSp", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, null, serverObject, args);
 
             dtList = (DataTable)(args[0]);
+            msg = args[2].ToString();
 
             return (bool)nRes;
         }
@@ -315,7 +315,7 @@ nRes=serverObject.GetType().InvokeMember("initLogin",BindingFlags.InvokeMethod |
             // replacement table.
             dtEntryidDownList = (DataTable)(args[1]);
 
-            // Unlike the two entry-list calls above, this one returns the server's message.
+            // Like the two entry-list calls above, this one returns the server's message.
             msg = args[2].ToString();
             return (DataTable)(nRes);
         }
@@ -692,6 +692,7 @@ nRes=serverObject.GetType().InvokeMember("initLogin",BindingFlags.InvokeMethod |
                 nRes = serverObject.GetType().InvokeMember("GetSPAccList", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, null, serverObject, args);
            
             dtList = (DataTable)(args[0]);
+            msg = args[2].ToString();
             return (DataTable)(nRes);
         }
         /// <summary>
@@ -731,17 +732,19 @@ nRes=serverObject.GetType().InvokeMember("initLogin",BindingFlags.InvokeMethod |
 
         public static DataTable gettest(string code,ref string msg)
         {
-            // This new table is what the method returns; the server's result is not used.
+            // This new table is returned while no server object is set.
             DataTable emp = new DataTable();
-            object nRes = null;
+            object nRes = emp;
+            object[] args = { code, msg };
             if (serverObject != null)
-                nRes = serverObject.GetType().InvokeMember("gettest", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, null, serverObject, new object[] { code, msg});
-            return emp;
+                nRes = serverObject.GetType().InvokeMember("gettest", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, null, serverObject, args);
+            msg = args[1].ToString();
+            return (DataTable)nRes;
         }
 
         public static string gettestmsg(string code, ref string msg)
         {
-            // Starts as "" so ToString works when no server object is set. msg is not copied back.
+            // Starts as "" so ToString works when no server object is set.
             object nRes = "";
             object[] args = { code, msg };
             ParameterModifier[] ptkey = new ParameterModifier[1];
@@ -749,6 +752,7 @@ nRes=serverObject.GetType().InvokeMember("initLogin",BindingFlags.InvokeMethod |
             ptkey[0][1] = true;
             if (serverObject != null)
                 nRes = serverObject.GetType().InvokeMember("gettestmsg", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, null, serverObject, args, ptkey, null, null);
+            msg = args[1].ToString();
             return nRes.ToString();
         }
 
