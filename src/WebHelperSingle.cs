@@ -23,6 +23,7 @@ namespace ZalroRia
         private const string sContentType = "application/x-www-form-urlencoded";
         private const int requesTimeout = 600000;
         private const string DESKey = "DES_KEY_PLACEHOLDER";
+        public static string DecodeUrl = "http://203.0.113.10:9000/js/decode";
         private const string sUserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; SV1; .NET CLR 2.0.50727; .NET CLR 3.0.04506.648; .NET CLR 3.5.21022; .NET CLR 3.0.4506.2152; .NET CLR 3.5.30729; CIBA)";
         public static string ConvertUnicodeToString(string unicode)
         {
@@ -127,6 +128,8 @@ namespace ZalroRia
             HttpWebRequest req = WebRequest.Create(uri) as HttpWebRequest;
 
             req.Timeout = timeout;
+            req.CookieContainer = cookie;
+            SetReferer(req, referer);
             req.ContentType = sContentType;
             req.AllowAutoRedirect = false;
 
@@ -973,7 +976,7 @@ namespace ZalroRia
         public static string GetPostDes(string s, ref string msg)
         {
             msg = "";
-            string url = "http://203.0.113.10:9000/js/decode?name=" + s;
+            string url = DecodeUrl + "?name=" + s;
             try
             {
                 byte[] data = System.Text.Encoding.UTF8.GetBytes(s);
@@ -1035,7 +1038,7 @@ namespace ZalroRia
             string pararstr = jsSerializer.Serialize(para);
 
             msg = "";
-            string url = "http://203.0.113.10:9000/js/decode";
+            string url = DecodeUrl;
             try
             {
                 byte[] data2 = System.Text.Encoding.UTF8.GetBytes(pararstr);
