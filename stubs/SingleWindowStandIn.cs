@@ -122,7 +122,7 @@ namespace ZalroRia.Stubs
                     stream.Flush();
                 }
             }
-            catch (IOException)
+            catch (Exception)
             {
             }
         }
