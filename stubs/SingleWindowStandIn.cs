@@ -93,7 +93,7 @@ namespace ZalroRia.Stubs
                 TcpClient client;
                 try { client = listener.AcceptTcpClient(); }
                 catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(delegate { Serve(client); });
+                new Thread(() => Serve(client)) { IsBackground = true }.Start();
             }
         }
 
@@ -105,9 +105,7 @@ namespace ZalroRia.Stubs
                 {
                     Stream stream = client.GetStream();
                     Request req = Request.Read(stream);
-                    if (req == null)
-                        return;
-                    if (req.Method == "CONNECT")
+                    if (req != null && req.Method == "CONNECT")
                     {
                         byte[] ok = Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n");
                         stream.Write(ok, 0, ok.Length);
@@ -115,11 +113,14 @@ namespace ZalroRia.Stubs
                         ssl.AuthenticateAsServer(certificate, false, SslProtocols.Tls12, false);
                         stream = ssl;
                         req = Request.Read(stream);
-                        if (req == null)
-                            return;
                     }
-                    Handle(req).Write(stream);
-                    stream.Flush();
+                    // keep-alive: the client may send its next request on this connection
+                    while (req != null)
+                    {
+                        Handle(req).Write(stream);
+                        stream.Flush();
+                        req = Request.Read(stream);
+                    }
                 }
             }
             catch (Exception)
@@ -382,7 +383,7 @@ namespace ZalroRia.Stubs
                 head.Append("HTTP/1.1 " + Status + " " + (Status == 200 ? "OK" : Status == 302 ? "Found" : "Error") + "\r\n");
                 foreach (string h in Headers)
                     head.Append(h + "\r\n");
-                head.Append("Content-Length: " + Body.Length + "\r\nConnection: close\r\n\r\n");
+                head.Append("Content-Length: " + Body.Length + "\r\n\r\n");
                 byte[] bytes = Encoding.UTF8.GetBytes(head.ToString());
                 s.Write(bytes, 0, bytes.Length);
                 s.Write(Body, 0, Body.Length);

@@ -81,7 +81,7 @@ namespace ZalroRia.Tests
 
             Assert.True(SignIn(StandInFixture.Password, ref msg));
             string rdtime = WebHelperSingle.getrdtime(ref msg);
-            Assert.NotEqual("", rdtime);
+            Assert.True(rdtime != "", "msg: " + msg);
             EntityData.PublicHelper.rdtime = rdtime;
 
             string url = "https://swapp.singlewindow.cn/splserver/sw/spl/para/getUserinfo";
