@@ -27,7 +27,7 @@ namespace ZalroRia
         private const string sUserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; SV1; .NET CLR 2.0.50727; .NET CLR 3.0.04506.648; .NET CLR 3.5.21022; .NET CLR 3.0.4506.2152; .NET CLR 3.5.30729; CIBA)";
         public static string ConvertUnicodeToString(string unicode)
         {
-            MatchCollection mc = Regex.Matches(unicode, @"([\w]+)|(\\u([\w]{4}))");
+            MatchCollection mc = Regex.Matches(unicode, @"([\w]+)|(\\u([\w]{4}))|(\W)");
             if (mc != null && mc.Count > 0)
             {
                 StringBuilder sb = new StringBuilder();
@@ -107,7 +107,9 @@ namespace ZalroRia
 
             StreamReader sr = new StreamReader(rsp.GetResponseStream(), Encoding.GetEncoding(sResponseEncoding));
 
-            return sr.ReadToEnd();
+            string str = sr.ReadToEnd();
+            rsp.Close();
+            return str;
         }
         public static HttpWebRequest GetReq(string data, string uriStr, CookieContainer cookie, int timeout, params string[] referer)
         {
@@ -193,6 +195,7 @@ namespace ZalroRia
         public static void PostDataNonReturn(string data, string uriStr, CookieContainer cookie)
         {
             HttpWebRequest req = GetReq(data, uriStr, cookie, requesTimeout);
+            req.GetResponse().Close();
         }
         public static void SetEncoding(params string[] referer)
         {
@@ -229,7 +232,6 @@ namespace ZalroRia
                 webRequest.UserAgent = "Mozilla/5.0 (Windows NT 6.1; rv:19.0) Gecko/20100101 Firefox/19.0";
                 string dat = param;
                 Byte[] byteArray = Encoding.UTF8.GetBytes(dat);
-                webRequest.ContentLength = byteArray.Length;
                 webRequest.AllowAutoRedirect = false;
                 webRequest.KeepAlive = true;
                 webRequest.CookieContainer = EntityData.PublicHelper.cookie;
@@ -258,7 +260,6 @@ namespace ZalroRia
                 webRequest.UserAgent = "Mozilla/5.0 (Windows NT 6.1; rv:19.0) Gecko/20100101 Firefox/19.0";
                 string dat = param;
                 Byte[] byteArray = Encoding.UTF8.GetBytes(dat);
-                webRequest.ContentLength = byteArray.Length;
                 webRequest.AllowAutoRedirect = false;
                 webRequest.KeepAlive = true;
                 webRequest.CookieContainer = EntityData.PublicHelper.cookie;
@@ -289,7 +290,6 @@ namespace ZalroRia
                 webRequest.UserAgent = "Mozilla/5.0 (Windows NT 6.1; rv:19.0) Gecko/20100101 Firefox/19.0";
                 string dat = param;
                 Byte[] byteArray = Encoding.UTF8.GetBytes(dat);
-                webRequest.ContentLength = byteArray.Length;
                 webRequest.AllowAutoRedirect = false;
                 webRequest.KeepAlive = true;
                 webRequest.CookieContainer = EntityData.PublicHelper.cookie;
@@ -340,6 +340,7 @@ namespace ZalroRia
 
                 StreamReader objReader = new StreamReader(objStream, Encoding.UTF8);
                 string text = objReader.ReadToEnd();
+                response.Close();
 
                 EntityData.PublicHelper.cookie = webRequest.CookieContainer;
 
@@ -602,7 +603,7 @@ namespace ZalroRia
             {
                 string val = cookie[i].Trim();
                 int x = val.IndexOf("=");
-                if (x > 0)
+                if (x > 0 && !hs.Contains(val.Substring(0, x)))
                 {
                     hs.Add(val.Substring(0, x), val.Substring(x + 1));
                 }
@@ -645,6 +646,7 @@ namespace ZalroRia
                 EntityData.PublicHelper.cookie = myHttpWebRequest.CookieContainer;
                 return true;
             }
+            response.Close();
             return false;
         }
 
@@ -910,6 +912,7 @@ namespace ZalroRia
                 EntityData.PublicHelper.qpcookie = myHttpWebRequest.CookieContainer;
                 return true;
             }
+            response.Close();
             return false;
         }
         public static string Login_qp(string requestUriString, StringBuilder buffer, ref string msg)
@@ -1109,8 +1112,11 @@ namespace ZalroRia
                     }
                 }
             }
-            catch
+            catch (Exception err)
             {
+                // a failed GetPost has already said why
+                if (msg == "")
+                    msg = "意外错误" + err.Message;
             }
             return "";
         }

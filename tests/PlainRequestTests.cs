@@ -88,9 +88,8 @@ namespace ZalroRia.Tests
                 Assert.Equal("流", sr.ReadToEnd());
 
             WebHelperSingle.PostDataNonReturn("fire=forget", server.Url, cc);
-            for (int i = 0; i < 100 && server.Count < 5; i++)
-                Thread.Sleep(50);
             Assert.Equal("fire=forget", Encoding.GetEncoding("gb2312").GetString(server.Bodies[4]));
+            Assert.Equal("5", cc.GetCookies(new Uri(server.Url))["answered"].Value);
         }
 
         [Fact]
@@ -102,10 +101,10 @@ namespace ZalroRia.Tests
             Assert.Equal("1", EntityData.PublicHelper.cookie.GetCookies(new Uri(server.Url))["answered"].Value);
 
             string msg = "";
-            Assert.Equal("{\"n\":1}", WebHelperSingle.GetData(server.Url + "?enc=utf-8&text={\"n\":1}", "", ref msg));
+            Assert.Equal("{\"n\":1}", WebHelperSingle.GetData(server.Url + "?enc=utf-8&text={\"n\":1}", "n=1", ref msg));
             Assert.Equal("1", server.Requests[1].Cookies["answered"].Value);
-            Assert.Equal("{\"n\":2}", WebHelperSingle.GetData2(server.Url + "?enc=utf-8&text={\"n\":2}", ""));
-            Assert.Equal(3, WebHelperSingle.GetData3(server.Url + "?enc=utf-8&text={\"n\":3}", "", ref msg)["n"]);
+            Assert.Equal("{\"n\":2}", WebHelperSingle.GetData2(server.Url + "?enc=utf-8&text={\"n\":2}", "n=2"));
+            Assert.Equal(3, WebHelperSingle.GetData3(server.Url + "?enc=utf-8&text={\"n\":3}", "n=3", ref msg)["n"]);
             Assert.Equal("", msg);
 
             Assert.Null(WebHelperSingle.GetData3(server.Url + "?status=500", "", ref msg));

@@ -34,6 +34,11 @@ namespace ZalroRia.Tests
             msg = "1 row";
             return true;
         }
+        public bool GetEntryListOneSp(DataTable dtList, Hashtable hashCondition, ref string msg)
+        {
+            msg = "no step " + hashCondition["no"];
+            return false;
+        }
         public DataTable GetTransApplyList(DataTable dtList, string type, object[] Param)
         {
             DataTable dt = new DataTable();
@@ -100,6 +105,8 @@ namespace ZalroRia.Tests
             Assert.True(UpdateEntity.GetEntryList(dt, new Hashtable { { "no", "E9" } }, ref msg));
             Assert.Equal("E9", dt.Rows[0][0]);
             Assert.Equal("1 row", msg);
+            Assert.False(UpdateEntity.GetEntryListOneSp(dt, new Hashtable { { "no", "E8" } }, ref msg));
+            Assert.Equal("no step E8", msg);
 
             DataTable ret = UpdateEntity.GetTransApplyList(null, "IN", 1, 2);
             Assert.Equal("IN:2", ret.Rows[0][0]);

@@ -12,6 +12,7 @@ namespace ZalroRia.Tests
         public void TextHelpersConvertMixedAsciiAndChinese()
         {
             Assert.Equal("ab中文12", WebHelperSingle.ConvertUnicodeToString("ab\\u4e2d\\u6587" + "12"));
+            Assert.Equal("a b, \"c\"中!", WebHelperSingle.ConvertUnicodeToString("a b, \"c\"\\u4e2d!"));
             Assert.Equal("a%u4E2D%20b*%3D", WebHelperSingle.Escape("a中 b*="));
         }
 
@@ -46,6 +47,11 @@ namespace ZalroRia.Tests
             Assert.Equal("swapp.singlewindow.cn", c.Domain);
             Assert.Equal("/deskserver", c.Path);
             Assert.True(c.HttpOnly);
+
+            col = new CookieCollection();
+            WebHelperSingle.addCookieWithCookie(col, "JSESSIONID=s2; Path=/deskserver; HttpOnly,route=r1; Path=/; HttpOnly", "");
+            Assert.Equal("s2", col["JSESSIONID"].Value);
+            Assert.Equal("/deskserver", col["JSESSIONID"].Path);
         }
     }
 }
