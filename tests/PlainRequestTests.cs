@@ -53,8 +53,6 @@ namespace ZalroRia.Tests
             }
         }
 
-        public int Count { get { lock (Requests) return Requests.Count; } }
-
         public void Dispose() { listener.Close(); }
     }
 
