@@ -733,8 +733,7 @@ nRes=serverObject.GetType().InvokeMember("initLogin",BindingFlags.InvokeMethod |
         public static DataTable gettest(string code,ref string msg)
         {
             // This new table is returned while no server object is set.
-            DataTable emp = new DataTable();
-            object nRes = emp;
+            object nRes = new DataTable();
             object[] args = { code, msg };
             if (serverObject != null)
                 nRes = serverObject.GetType().InvokeMember("gettest", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static, null, serverObject, args);

@@ -116,7 +116,7 @@ namespace ZalroRia
             HttpWebRequest req = GetReqObj(POST, ref uriStr, cookie, timeout, referer);
 
             byte[] PostData = Encoding.GetEncoding(sRequestEncoding).GetBytes(data);
-            req.ContentLength = (long)PostData.Length;
+            req.ContentLength = PostData.Length;
 
             Stream requestStream = req.GetRequestStream();
             requestStream.Write(PostData, 0, PostData.Length);
@@ -230,8 +230,7 @@ namespace ZalroRia
                 webRequest.Method = GET;
                 webRequest.ContentType = sContentType;
                 webRequest.UserAgent = "Mozilla/5.0 (Windows NT 6.1; rv:19.0) Gecko/20100101 Firefox/19.0";
-                string dat = param;
-                Byte[] byteArray = Encoding.UTF8.GetBytes(dat);
+                Byte[] byteArray = Encoding.UTF8.GetBytes(param);
                 webRequest.AllowAutoRedirect = false;
                 webRequest.KeepAlive = true;
                 webRequest.CookieContainer = EntityData.PublicHelper.cookie;
@@ -258,8 +257,7 @@ namespace ZalroRia
                 webRequest.Method = GET;
                 webRequest.ContentType = sContentType;
                 webRequest.UserAgent = "Mozilla/5.0 (Windows NT 6.1; rv:19.0) Gecko/20100101 Firefox/19.0";
-                string dat = param;
-                Byte[] byteArray = Encoding.UTF8.GetBytes(dat);
+                Byte[] byteArray = Encoding.UTF8.GetBytes(param);
                 webRequest.AllowAutoRedirect = false;
                 webRequest.KeepAlive = true;
                 webRequest.CookieContainer = EntityData.PublicHelper.cookie;
@@ -288,8 +286,7 @@ namespace ZalroRia
                 webRequest.Method = GET;
                 webRequest.ContentType = sContentType;
                 webRequest.UserAgent = "Mozilla/5.0 (Windows NT 6.1; rv:19.0) Gecko/20100101 Firefox/19.0";
-                string dat = param;
-                Byte[] byteArray = Encoding.UTF8.GetBytes(dat);
+                Byte[] byteArray = Encoding.UTF8.GetBytes(param);
                 webRequest.AllowAutoRedirect = false;
                 webRequest.KeepAlive = true;
                 webRequest.CookieContainer = EntityData.PublicHelper.cookie;
@@ -323,8 +320,7 @@ namespace ZalroRia
                 webRequest.ContentType = sContentType;
                 webRequest.UserAgent = "Mozilla/5.0 (Windows NT 6.1; rv:19.0) Gecko/20100101 Firefox/19.0";
                 webRequest.CookieContainer = new CookieContainer();
-                string dat = param;
-                Byte[] byteArray = Encoding.UTF8.GetBytes(dat);
+                Byte[] byteArray = Encoding.UTF8.GetBytes(param);
                 webRequest.ContentLength = byteArray.Length;
                 webRequest.AllowAutoRedirect = false;
                 webRequest.KeepAlive = true;
@@ -670,9 +666,7 @@ namespace ZalroRia
             rp = "post\" >";
             fm1 = fm1.Replace(sf, rp);
 
-            XmlDocument xd = null;
-
-            xd = new XmlDocument();
+            XmlDocument xd = new XmlDocument();
             xd.LoadXml(fm1);
             return xd;
         }
@@ -773,8 +767,7 @@ namespace ZalroRia
 
         public static string GetPostSingle(string requestUriString, string s, ref string msg)
         {
-            string ret = string.Empty;
-            ret = GetPostSingleBase(requestUriString, s, ref msg);
+            string ret = GetPostSingleBase(requestUriString, s, ref msg);
             if (msg.IndexOf("系统错误[数据库操作失败]") >= 0 || msg.IndexOf("远程服务器返回错误: (404)") >= 0)
             {
                 ret = GetPostSingleBase(requestUriString, s, ref msg);
@@ -1089,8 +1082,7 @@ namespace ZalroRia
         }
         public static string getrdtime(ref string msg)
         {
-            string tmp = "";
-            tmp = GetPost("https://swapp.singlewindow.cn/splserver/sw/spl/para/getUserinfo", "", ref msg);
+            string tmp = GetPost("https://swapp.singlewindow.cn/splserver/sw/spl/para/getUserinfo", "", ref msg);
             JavaScriptSerializer jsSerializer = new JavaScriptSerializer();
             try
             {
