@@ -464,11 +464,11 @@ namespace ZalroRia
             string html = "";
             try
             {
-                Encoding encoding1 = Encoding.UTF8;
+                Encoding encoding = Encoding.UTF8;
                 ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(CheckValidationResult);
                 HttpWebRequest myHttpWebRequest = WebRequest.Create(requestUriString) as HttpWebRequest;
                 myHttpWebRequest.ProtocolVersion = HttpVersion.Version10;
-                byte[] data = encoding1.GetBytes(buffer.ToString());
+                byte[] data = encoding.GetBytes(buffer.ToString());
                 myHttpWebRequest.CookieContainer = EntityData.PublicHelper.cookie;
 
 
@@ -493,7 +493,7 @@ namespace ZalroRia
 
                 using (Stream objStream = response.GetResponseStream())
                 {
-                    using (TextReader reader = new StreamReader(objStream, encoding1))
+                    using (TextReader reader = new StreamReader(objStream, encoding))
                     {
                         html = reader.ReadToEnd();
                         reader.Close();
@@ -523,7 +523,7 @@ namespace ZalroRia
                 html = "";
                 using (Stream objStream = response.GetResponseStream())
                 {
-                    using (TextReader reader = new StreamReader(objStream, encoding1))
+                    using (TextReader reader = new StreamReader(objStream, encoding))
                     {
                         html = reader.ReadToEnd();
                         reader.Close();
@@ -914,11 +914,11 @@ namespace ZalroRia
             string html = "";
             try
             {
-                Encoding encoding1 = Encoding.UTF8;
+                Encoding encoding = Encoding.UTF8;
                 ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(CheckValidationResult);
                 HttpWebRequest myHttpWebRequest = WebRequest.Create(requestUriString) as HttpWebRequest;
                 myHttpWebRequest.ProtocolVersion = HttpVersion.Version10;
-                byte[] data = encoding1.GetBytes(buffer.ToString());
+                byte[] data = encoding.GetBytes(buffer.ToString());
                 myHttpWebRequest.CookieContainer = EntityData.PublicHelper.qpcookie;
 
 
@@ -942,7 +942,7 @@ namespace ZalroRia
 
                 using (Stream objStream = response.GetResponseStream())
                 {
-                    using (TextReader reader = new StreamReader(objStream, encoding1))
+                    using (TextReader reader = new StreamReader(objStream, encoding))
                     {
                         html = reader.ReadToEnd();
                         reader.Close();
